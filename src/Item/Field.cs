@@ -22,8 +22,12 @@ namespace Rules2.Item
             this.TrumpShape = trumpShape;
         }
 
+        /// <summary>
+        /// JOKER (no trump suit) to DIAMOND are accepted.
+        /// </summary>
         private static void ValidateTrumpShape(ApparentShape value)
         {
+            if ((int)value < 0 || (int)value > 4) throw new ArgumentOutOfRangeException("TrumpShape", value, "[0, 4] expected");
         }
 
         /// <summary>
