@@ -9,7 +9,7 @@ namespace Rules2.Tests
 {
     public class ItemTests
     {
-        private static readonly Field HeartFive = new Field(ApparentShape.HEART, ApparentPoint.P5);
+        internal static readonly Field HeartFive = new Field(ApparentShape.HEART, ApparentPoint.P5);
 
         /// <summary>
         /// Cards of one suit under a Field, one per point.

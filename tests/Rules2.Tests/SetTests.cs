@@ -12,8 +12,6 @@ namespace Rules2.Tests
 {
     public class SetTests
     {
-        private static readonly Field HeartFive = new Field(ApparentShape.HEART, ApparentPoint.P5);
-
         private static Patterns Spades(params ApparentPoint[] points)
         {
             return new Patterns(Hand(HeartFive, ApparentShape.SPADE, points));
