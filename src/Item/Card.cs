@@ -107,13 +107,13 @@ namespace Rules2.Item
                 if (field.TrumpShape != ApparentShape.JOKER) return 14;
                 return 15;
             }
-            // Other cards rank 1 to 12 with the level point taken out, so the level's neighbours
-            // become adjacent for tractors. With level P5 (value 4), P4 stays at 3 and P6 drops
-            // from 5 to 4.
+            // Other cards rank 2 to 13 with the level point taken out, so the level's neighbours
+            // become adjacent for tractors, and so do the trump ace at 13 and the off-suit level
+            // cards at 14. With level P5 (value 4), P4 rises from 3 to 4 and P6 stays at 5.
             int valAppPoint = ValueFromApparentPoint(apparentPoint);
             int valTrump = ValueFromApparentPoint(field.TrumpPoint);
-            if (valAppPoint <= valTrump) return valAppPoint;
-            else return valAppPoint - 1;
+            if (valAppPoint <= valTrump) return valAppPoint + 1;
+            else return valAppPoint;
         }
 
         /// <summary>

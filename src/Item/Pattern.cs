@@ -143,7 +143,8 @@ namespace Rules2.Item
 
         public override int GetHashCode()
         {
-            return Shape.GetHashCode() ^ StartPoint.GetHashCode() ^ PairCount.GetHashCode() ^ CardArray.GetHashCode();
+            return Shape.GetHashCode() ^ StartPoint.GetHashCode() ^ PairCount.GetHashCode()
+                ^ ((System.Collections.IStructuralEquatable)CardArray).GetHashCode(EqualityComparer<Card>.Default);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Rules2.Enums;
 using Rules2.Exception;
@@ -33,7 +34,7 @@ namespace Rules2.Tests
             Assert.Equal(Shape.TRUMP, new Card(ApparentShape.HEART, ApparentPoint.P3, HeartFive).Shape);
             var spades = Hand(HeartFive, ApparentShape.SPADE, ApparentPoint.P4, ApparentPoint.P6, ApparentPoint.ACE);
             Assert.All(spades, c => Assert.Equal(Shape.SPADE, c.Shape));
-            Assert.Equal(new[] { 3, 4, 12 }, spades.Select(c => c.Point));
+            Assert.Equal(new[] { 4, 5, 13 }, spades.Select(c => c.Point));
 
             var noTrumpSuit = new Field(ApparentShape.JOKER, ApparentPoint.P5);
             Assert.Equal(15, new Card(ApparentShape.SPADE, ApparentPoint.P5, noTrumpSuit).Point);
@@ -47,12 +48,16 @@ namespace Rules2.Tests
         {
             var single = new Pattern(Hand(HeartFive, ApparentShape.SPADE, ApparentPoint.P9));
             Assert.Equal(0, single.PairCount);
-            Assert.Equal("S-7", single.ToString());
+            Assert.Equal("S-8", single.ToString());
             var levelPair = new Pattern(Hand(HeartFive, ApparentShape.SPADE, ApparentPoint.P5, ApparentPoint.P5));
             Assert.Equal("T-14(S),14(S)", levelPair.ToString());
             var tractor = new Pattern(Hand(HeartFive, ApparentShape.SPADE, ApparentPoint.P8, ApparentPoint.P9, ApparentPoint.P8, ApparentPoint.P9));
             Assert.Equal(2, tractor.PairCount);
-            Assert.Equal("S-7,7,6,6", tractor.ToString());
+            Assert.Equal("S-8,8,7,7", tractor.ToString());
+            Assert.Contains(new Pattern(tractor), new HashSet<Pattern> { tractor });
+            var aceToLevel = new Pattern(Hand(HeartFive, ApparentShape.HEART, ApparentPoint.ACE, ApparentPoint.ACE)
+                .Concat(levelPair.Card).ToArray());
+            Assert.Equal("T-14(S),14(S),13,13", aceToLevel.ToString());
         }
 
         [Fact]

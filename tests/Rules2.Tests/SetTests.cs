@@ -27,7 +27,7 @@ namespace Rules2.Tests
         {
             var group = Spades(ApparentPoint.P9, ApparentPoint.P8, ApparentPoint.P6, ApparentPoint.P9,
                 ApparentPoint.P8, ApparentPoint.P6, ApparentPoint.P8);
-            Assert.Equal("S-7,7,6,6; S-4,4; S-6; ", group.ToString());
+            Assert.Equal("S-8,8,7,7; S-5,5; S-7; ", group.ToString());
 
             var levels = new Patterns(Hand(HeartFive, ApparentShape.SPADE, ApparentPoint.P5)
                 .Concat(Hand(HeartFive, ApparentShape.CLUB, ApparentPoint.P5)).ToArray());
@@ -46,7 +46,7 @@ namespace Rules2.Tests
         [Fact]
         public void ShrinkTakesHighestCardsAndRegroups()
         {
-            var expected = new[] { "S-6,6; ", "S-6; ", "" };
+            var expected = new[] { "S-7,7; ", "S-7; ", "" };
             for (int n = 2; n <= 4; ++n)
             {
                 var group = Spades(ApparentPoint.P9, ApparentPoint.P9, ApparentPoint.P8, ApparentPoint.P8);
