@@ -34,24 +34,24 @@ namespace Rules2.Set
         {
             Shape = new Patterns[5];
 
-            var ctrp = new List<Item.Card>(cs != null ? cs.Count : 0);
+            var shapeCards = new List<Item.Card>(cs != null ? cs.Count : 0);
             for (Enums.Shape s = Enums.Shape.TRUMP; s <= Enums.Shape.DIAMOND; ++s)
             {
-                ctrp.Clear();
+                shapeCards.Clear();
                 if (cs != null)
                 {
                     foreach (Item.Card ic in cs)
                     {
                         if (ic.Shape == s)
                         {
-                            ctrp.Add(ic);
+                            shapeCards.Add(ic);
                         }
                     }
                 }
                 // Patterns(ICollection) throws on an empty list, so an empty shape uses the
-                // shape-only constructor. ctrp is reused, and the Clear above keeps the shapes
-                // apart.
-                Shape[(int)s] = ctrp.Count > 0 ? new Patterns(ctrp) : new Patterns(s);
+                // shape-only constructor. shapeCards is reused, and the Clear above keeps the
+                // shapes apart.
+                Shape[(int)s] = shapeCards.Count > 0 ? new Patterns(shapeCards) : new Patterns(s);
             }
         }
 

@@ -230,16 +230,16 @@ namespace Rules2.Set
             var my = new Patterns(this);
             foreach (Item.Pattern p in patts.ListByLength)
             {
-                Item.Pattern selted;
+                Item.Pattern selected;
                 try
                 {
                     // First throws on an empty list, which means this group has run out of cards.
-                    selted = my.ListByLength.First();
+                    selected = my.ListByLength.First();
                 }
                 catch (InvalidOperationException) { return false; }
-                if (selted.CardCount >= p.CardCount)
+                if (selected.CardCount >= p.CardCount)
                 {
-                    my.Shrink(selted, p.CardCount);
+                    my.Shrink(selected, p.CardCount);
                     continue;
                 }
                 else return false;
@@ -275,11 +275,11 @@ namespace Rules2.Set
                 var fdSel = fdPtns.ListByLength.First();
                 var ptnSel = ptns.ListByLength.First();
 
-                int cs = Math.Min(fdSel.CardCount, ptnSel.CardCount);
-                if (minShrink == null || cs < minShrink) minShrink = cs;
+                int shrinkCount = Math.Min(fdSel.CardCount, ptnSel.CardCount);
+                if (minShrink == null || shrinkCount < minShrink) minShrink = shrinkCount;
 
-                ptns.Shrink(ptnSel, cs);
-                fdPtns.Shrink(fdSel, cs);
+                ptns.Shrink(ptnSel, shrinkCount);
+                fdPtns.Shrink(fdSel, shrinkCount);
             }
             var list = new List<Item.Card>(this.CardCount);
             foreach (var l in this.Pattern)
