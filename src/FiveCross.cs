@@ -51,13 +51,11 @@ namespace Rules2
             public bool Equals(ReturnSolution other)
             {
                 if (CardList.Count != other.CardList.Count) return false;
-                var selfList = CardList;
-                var otherList = other.CardList;
-                selfList.Sort();
-                otherList.Sort();
-                for (int i = 0; i < selfList.Count; ++i)
+                CardList.Sort();
+                other.CardList.Sort();
+                for (int i = 0; i < CardList.Count; ++i)
                 {
-                    if (selfList[i] != otherList[i]) return false;
+                    if (CardList[i] != other.CardList[i]) return false;
                 }
                 return true;
             }

@@ -66,8 +66,7 @@ namespace Rules2.Item
 
         public static bool operator ==(Card a, Card b)
         {
-            var ret = a.CompareTo(b);
-            return ret == 0;
+            return a.CompareTo(b) == 0;
         }
 
         public static bool operator !=(Card a, Card b)

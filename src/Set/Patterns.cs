@@ -78,9 +78,7 @@ namespace Rules2.Set
             }
             var pairList = CardsToPairsOrSingles(cs);
 
-            var patts = CombinePairsOrSingles(pairList);
-
-            Pattern = patts;
+            Pattern = CombinePairsOrSingles(pairList);
         }
 
         /// <summary>
