@@ -80,8 +80,8 @@ namespace Rules2
         {
             if (count <= 0) throw new ArgumentException("improper count");
             if (cards.CardCount < count) throw new ArgumentException("card is not enough");
-            var cardss = new Item.Card[5][];
-            for (int i = 0; i < 5; ++i)
+            var cardss = new Item.Card[cards.Shape.Length][];
+            for (int i = 0; i < cardss.Length; ++i)
             {
                 cardss[i] = cards.Shape[i].Card;
             }

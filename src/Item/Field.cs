@@ -27,7 +27,7 @@ namespace Rules2.Item
         /// </summary>
         private static void ValidateTrumpShape(ApparentShape value)
         {
-            if ((int)value < 0 || (int)value > 4) throw new ArgumentOutOfRangeException("TrumpShape", value, "[0, 4] expected");
+            if (value < ApparentShape.JOKER || value > ApparentShape.DIAMOND) throw new ArgumentOutOfRangeException("TrumpShape", value, "[0, 4] expected");
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace Rules2.Item
         /// </summary>
         private static void ValidateTrumpPoint(ApparentPoint value)
         {
-            if ((int)value < 1 || (int)value > 13) throw new ArgumentOutOfRangeException("TrumpPoint", value, "[1, 13] expected");
+            if (value < ApparentPoint.ACE || value > ApparentPoint.K) throw new ArgumentOutOfRangeException("TrumpPoint", value, "[1, 13] expected");
         }
 
         public override string ToString()

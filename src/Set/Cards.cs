@@ -76,7 +76,7 @@ namespace Rules2.Set
             Patterns my = Shape[(int)(firstPts.Shape)];
             if (my.CardCount < firstPts.CardCount) return new Item.Card[0];
             var list = new List<Item.Card>(my.CardCount);
-            for (int i = 0; i < 5; ++i)
+            for (int i = 0; i < Shape.Length; ++i)
             {
                 if (firstPts.Shape != (Enums.Shape)i)
                 {
