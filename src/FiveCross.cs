@@ -80,43 +80,43 @@ namespace Rules2
         {
             if (count <= 0) throw new ArgumentException("improper count");
             if (cards.CardCount < count) throw new ArgumentException("card is not enough");
-            var cardss = new Item.Card[cards.Shape.Length][];
-            for (int i = 0; i < cardss.Length; ++i)
+            var cardsByShape = new Item.Card[cards.Shape.Length][];
+            for (int i = 0; i < cardsByShape.Length; ++i)
             {
-                cardss[i] = cards.Shape[i].Card;
+                cardsByShape[i] = cards.Shape[i].Card;
             }
             // Only the four plain suits, indices 1 to 4, are counted here. Trumps at index 0 are
             // used only when the suits run out.
-            var countss = new ShapeNCount[4];
-            for (int i = 0; i < countss.Length; ++i)
+            var suitCounts = new ShapeNCount[4];
+            for (int i = 0; i < suitCounts.Length; ++i)
             {
-                countss[i].Shape = (Enums.Shape)(i + 1);
-                countss[i].Count = cardss[i + 1].Length;
+                suitCounts[i].Shape = (Enums.Shape)(i + 1);
+                suitCounts[i].Count = cardsByShape[i + 1].Length;
             }
             // Longest suit first. On equal length the higher Shape value goes first.
-            Array.Sort(countss, (x, y) =>
+            Array.Sort(suitCounts, (x, y) =>
             {
                 if (x.Count != y.Count) return -x.Count.CompareTo(y.Count);
                 return -(x.Shape.CompareTo(y.Shape));
             });
 
-            var list = new List<ReturnSolution>(countss.Length);
+            var list = new List<ReturnSolution>(suitCounts.Length);
             // Each pass starts at a different suit and wraps round the others. With count 5 and
             // clubs 6, spades 3, hearts 1, diamonds 0: pass 0 takes 5 clubs; pass 1 takes 3
             // spades, 1 heart and 1 club; pass 2 takes 1 heart and 4 clubs; pass 3 repeats pass 0
             // and is dropped.
-            for (int base_sht = 0; base_sht < countss.Length; ++base_sht)
+            for (int base_sht = 0; base_sht < suitCounts.Length; ++base_sht)
             {
                 var sln = new ReturnSolution();
                 int c = count;
-                for (int sht_off = 0; sht_off < countss.Length; ++sht_off)
+                for (int sht_off = 0; sht_off < suitCounts.Length; ++sht_off)
                 {
                     if (c == 0) break;
-                    int sht_idx = (base_sht + sht_off) % countss.Length;
-                    int cur_cnt = Math.Min(countss[sht_idx].Count, c);
-                    int si = (int)countss[sht_idx].Shape;
+                    int sht_idx = (base_sht + sht_off) % suitCounts.Length;
+                    int cur_cnt = Math.Min(suitCounts[sht_idx].Count, c);
+                    int si = (int)suitCounts[sht_idx].Shape;
                     // Card arrays sort highest point first, so the tail holds the lowest cards.
-                    var t = cardss[si].Skip(cardss[si].Length - cur_cnt);
+                    var t = cardsByShape[si].Skip(cardsByShape[si].Length - cur_cnt);
                     sln.CardList.AddRange(t);
                     c -= cur_cnt;
                 }
@@ -124,7 +124,7 @@ namespace Rules2
                 // checked above, so enough trumps are there.
                 if (c > 0)
                 {
-                    var t = cardss[0].Skip(cardss[0].Length - c);
+                    var t = cardsByShape[0].Skip(cardsByShape[0].Length - c);
                     sln.CardList.AddRange(t);
                 }
 
